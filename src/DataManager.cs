@@ -18,18 +18,18 @@ namespace FenleRex
 
         public static void LoadData()
         {
-            iconSet = Image.FromFile("img\\system\\iconset.png");
-            items = JArray.Parse(File.ReadAllText("data\\Items.json"));
-            weapons = JArray.Parse(File.ReadAllText("data\\Weapons.json"));
-            armors = JArray.Parse(File.ReadAllText("data\\Armors.json"));
+            iconSet = Image.FromFile("img/system/IconSet.png");
+            items = JArray.Parse(File.ReadAllText("data/Items.json"));
+            weapons = JArray.Parse(File.ReadAllText("data/Weapons.json"));
+            armors = JArray.Parse(File.ReadAllText("data/Armors.json"));
             // The sample file must be written before the read below, or ReadAllText throws on
             // first launch.
-            if (!File.Exists("data\\Quests.json"))
+            if (!File.Exists("data/Quests.json"))
             {
                 CreateQuest();
             }
-            quests = JArray.Parse(File.ReadAllText("data\\Quests.json"));
-            variables = JObject.Parse(File.ReadAllText("data\\System.json"))["variables"];
+            quests = JArray.Parse(File.ReadAllText("data/Quests.json"));
+            variables = JObject.Parse(File.ReadAllText("data/System.json"))["variables"];
         }
 
         public static Image GetIcon(int iconIndex)
@@ -84,7 +84,7 @@ namespace FenleRex
         public static void SaveQuests()
         {
             // This replaces the whole file with the current quests array.
-            File.WriteAllText("data\\Quests.json", JsonConvert.SerializeObject(quests));
+            File.WriteAllText("data/Quests.json", JsonConvert.SerializeObject(quests));
         }
 
         public static string CreateQuest()
@@ -111,7 +111,7 @@ namespace FenleRex
 	}
 ]
 ";
-            File.WriteAllText("data\\Quests.json", quests);
+            File.WriteAllText("data/Quests.json", quests);
             return JsonConvert.SerializeObject(quests);
         }
     }

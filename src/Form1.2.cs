@@ -27,7 +27,7 @@ namespace FenleRex
 						{
 							// Requires at least one category, otherwise setting index 0 throws.
 							this.lbCats.SelectedIndex = 0;
-							this.lbQuests.SelectedIndex = this.questIndex;
+							this.lbQuests.SelectedIndex = Math.Min(this.questIndex, this.lbQuests.Items.Count - 1);
 							break;
 						}
 						this.cbCat.Items.Add(quests1[num2].ToString());

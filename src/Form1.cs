@@ -63,7 +63,7 @@ namespace FenleRex {
             // These paths are relative, so File.Exists resolves them against the process's current
             // working directory rather than the executable's folder. The editor therefore only
             // finds them when it is started from the project root.
-            var needed = new[] { "data\\items.json", "data\\weapons.json", "data\\armors.json", "data\\system.json", "img\\system\\iconset.png" };
+            var needed = new[] { "data/Items.json", "data/Weapons.json", "data/Armors.json", "data/System.json", "img/system/IconSet.png" };
             var missing = new List<string>();
             foreach(string path in needed)
             {
@@ -87,6 +87,7 @@ namespace FenleRex {
                 }
                 MessageBox.Show(s, "Error");
                 this.Close();
+                return;
             }
             
             // Game data must be loaded before the quest list is refreshed, since the list is
