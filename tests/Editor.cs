@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using FenleRex;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -18,7 +16,7 @@ namespace FenleRex.Tests
     public abstract class Editor : IDisposable
     {
         readonly string home = Directory.GetCurrentDirectory();
-        protected readonly string game = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        readonly string game = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         protected Form1 form;
         protected readonly List<string> messages = new List<string>();
         readonly List<Exception> errors = new List<Exception>();
@@ -50,11 +48,7 @@ namespace FenleRex.Tests
         {
             timer.Dispose();
             Application.ThreadException -= Failed;
-            if (form != null && !form.IsDisposed)
-            {
-                typeof(Form1).GetField("changesMade", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
-                form.Dispose();
-            }
+            form?.Dispose();
             Directory.SetCurrentDirectory(home);
             Directory.Delete(game, true);
             // WinForms hands an exception in a handler to ThreadException instead of the caller.

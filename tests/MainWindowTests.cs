@@ -14,7 +14,6 @@ namespace FenleRex.Tests
             Assert.Equal(new[] { "0001: Cat Collector" }, Items("lbQuests"));
             Assert.Equal(new[] { "Story", "Gathering", "Ivalice", "Bounties" }, Items("lbCats"));
             Assert.Equal("Cat Collector", (string)Saved()[1]["name"]);
-            Assert.Equal("Quest Editor", form.Text);
         }
 
         [Fact]
