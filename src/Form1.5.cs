@@ -21,6 +21,8 @@ namespace FenleRex
 		{
 			// The list position maps to DataManager.quests with a one-slot offset, so every
 			// handler reads quests[questIndex + 1] for the selected quest.
+			// Clearing the list leaves no selection; questIndex keeps the quest to select again.
+			if( lbQuests.SelectedIndex < 0 ) return;
 			questIndex = lbQuests.SelectedIndex;
 			RefreshQuest();
 		}

@@ -29,6 +29,14 @@ namespace FenleRex
             }
             int val = lbCats.SelectedIndex;
             DataManager.quests[0].RemoveAt(val);
+            // Quests in later categories follow their category down one slot; those in the removed
+            // one go to category 0, as RefreshQuests does for a category that no longer exists.
+            for (int i = 1; i < DataManager.quests.Count; i++)
+            {
+                dynamic quest = DataManager.quests[i];
+                if (quest.cat > val) quest.cat = quest.cat - 1;
+                else if (quest.cat == val) quest.cat = 0;
+            }
             RefreshQuests();
             changesMade = true;
         }

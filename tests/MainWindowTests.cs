@@ -37,6 +37,10 @@ namespace FenleRex.Tests
             Get<ListBox>("lbQuests").SelectedIndex = 1;
             Assert.Equal("<Name>", Get<TextBox>("tbQuestName").Text);
             Assert.Single(Rows("lvSteps"));
+            // A cleared list leaves no selection; the shown quest stays the one edited.
+            Get<ListBox>("lbQuests").SelectedIndex = -1;
+            Get<TextBox>("tbQuestName").Text = "Second";
+            Assert.Equal("0002: Second", Items("lbQuests")[1]);
             Get<ListBox>("lbQuests").SelectedIndex = 0;
             Assert.Equal("Cat Collector", Get<TextBox>("tbQuestName").Text);
             Assert.StartsWith("Mrs. Buttersworth lost", Get<TextBox>("tbQuestDescription").Text);
@@ -83,10 +87,12 @@ namespace FenleRex.Tests
         }
 
         [Fact]
-        public void TheLastCategoryCannotBeRemoved()
+        public void RemovingCategoriesKeepsQuestsInTheirsAndRefusesTheLast()
         {
             Start();
-            for (int i = 0; i < 3; i++) Click("btnCatRemove");
+            Click("btnCatRemove");
+            Assert.Equal("Gathering", Get<ComboBox>("cbCat").Text);
+            for (int i = 0; i < 2; i++) Click("btnCatRemove");
             Assert.Equal(new[] { "Bounties" }, Items("lbCats"));
             Answer("OK");
             Click("btnCatRemove");
