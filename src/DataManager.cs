@@ -89,7 +89,7 @@ namespace FenleRex
 
         public static string CreateQuest()
         {
-            var quests = @"
+            var sample = @"
 [
     [""Story"", ""Gathering"", ""Ivalice"", ""Bounties""],
 	{
@@ -111,8 +111,8 @@ namespace FenleRex
 	}
 ]
 ";
-            File.WriteAllText("data/Quests.json", quests);
-            return JsonConvert.SerializeObject(quests);
+            File.WriteAllText("data/Quests.json", sample);
+            return JsonConvert.SerializeObject(sample);
         }
     }
 }

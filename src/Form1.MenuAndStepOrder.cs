@@ -14,13 +14,13 @@ namespace FenleRex
             // unchanged.
             if (selectedItem == null || selectedItem.Index == 0) { return;}
 
-            dynamic stepText = selectedQuest.steps[selectedItem.Index - 1];
-            dynamic stepTags = selectedQuest.steps[selectedItem.Index];
+            dynamic stepAbove = selectedQuest.steps[selectedItem.Index - 1];
+            dynamic step = selectedQuest.steps[selectedItem.Index];
 
             // Swaps the focused step with the one above it. For example, [A,B,C] with B focused
             // becomes [B,A,C].
-            selectedQuest.steps[selectedItem.Index] = stepText;
-            selectedQuest.steps[selectedItem.Index - 1] = stepTags;
+            selectedQuest.steps[selectedItem.Index] = stepAbove;
+            selectedQuest.steps[selectedItem.Index - 1] = step;
 
             // Refreshes with the moved step's new index, one less than before.
             RefreshSteps(selectedItem.Index - 1);
@@ -34,11 +34,11 @@ namespace FenleRex
             // The last step, at steps.Count - 1, cannot move further down.
             if (selectedItem == null || selectedItem.Index == selectedQuest.steps.Count - 1) { return; }
 
-            dynamic stepText = selectedQuest.steps[selectedItem.Index + 1];
-            dynamic stepTags = selectedQuest.steps[selectedItem.Index];
+            dynamic stepBelow = selectedQuest.steps[selectedItem.Index + 1];
+            dynamic step = selectedQuest.steps[selectedItem.Index];
             
-            selectedQuest.steps[selectedItem.Index] = stepText;
-            selectedQuest.steps[selectedItem.Index + 1] = stepTags;
+            selectedQuest.steps[selectedItem.Index] = stepBelow;
+            selectedQuest.steps[selectedItem.Index + 1] = step;
 
             RefreshSteps(selectedItem.Index + 1);
             changesMade = true;

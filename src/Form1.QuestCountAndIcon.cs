@@ -21,25 +21,25 @@ namespace FenleRex
         {
             // Entry 0 of quests is not a user quest, so the editable count is Count - 1 and quest
             // i lives at quests[i + 1].
-            int Size = DataManager.quests.Count - 1;
-            ChangeValue ChangeSize = new ChangeValue(DataManager.quests.Count - 1);
-            if (ChangeSize.ShowDialog() == DialogResult.OK)
+            int count = DataManager.quests.Count - 1;
+            ChangeValue changeValue = new ChangeValue(DataManager.quests.Count - 1);
+            if (changeValue.ShowDialog() == DialogResult.OK)
             {
-                if (ChangeSize.NewSize() < Size)
+                if (changeValue.NewSize() < count)
                 {
                     // Shrinking removes from the end, so only the last quests are dropped and
                     // earlier indices stay valid.
-                    while (ChangeSize.NewSize() < Size)
+                    while (changeValue.NewSize() < count)
                     {
-                        Size--;
+                        count--;
                         DataManager.quests.RemoveAt(DataManager.quests.Count - 1);
                     }
                 }
-                else if (ChangeSize.NewSize() > Size)
+                else if (changeValue.NewSize() > count)
                 {
-                    while (ChangeSize.NewSize() > Size)
+                    while (changeValue.NewSize() > count)
                     {
-                        Size++;
+                        count++;
                         DataManager.quests.Add(DataManager.NewQuest());
                     }
                 }
@@ -51,11 +51,11 @@ namespace FenleRex
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            IconSelector IS = new IconSelector((int)DataManager.quests[questIndex + 1].icon);
-            if (IS.ShowDialog() == DialogResult.OK)
+            IconSelector iconSelector = new IconSelector((int)DataManager.quests[questIndex + 1].icon);
+            if (iconSelector.ShowDialog() == DialogResult.OK)
             {
-                DataManager.quests[questIndex + 1].icon = IS.IconIndex();
-                pictureBox1.BackgroundImage = IS.GetIcon();
+                DataManager.quests[questIndex + 1].icon = iconSelector.IconIndex();
+                pictureBox1.BackgroundImage = iconSelector.GetIcon();
                 changesMade = true;
             }
         }

@@ -31,31 +31,31 @@ namespace FenleRex
                 dynamic r = rewardsList[i];
 
                 string rewardType = r[0].ToString();
-                string rewardDesc = "N/A";
+                string rewardAmount = "N/A";
                 // Any value whose text is not "true" in any case, including "1", shows as "No".
-                string rewardGrab = r[3].ToString().ToLower() == "true" ? "Yes" : "No";
-                string rewardNum = "N/A";
+                string rewardHidden = r[3].ToString().ToLower() == "true" ? "Yes" : "No";
+                string rewardItem = "N/A";
 
                 switch (rewardType)
                 {
                     case "item":
                     case "weapon":
                     case "armor":
-                        rewardNum = r[1].ToString();
+                        rewardItem = r[1].ToString();
                         // Replaces the raw id set above; an id of 7 displays as "0007: " followed
                         // by that entry's name.
-                        rewardNum = string.Format("{0:0000}: {1}", r[1], DataManager.Data(rewardType)[(int)r[1]].name);
-                        rewardDesc = r[2].ToString();
+                        rewardItem = string.Format("{0:0000}: {1}", r[1], DataManager.Data(rewardType)[(int)r[1]].name);
+                        rewardAmount = r[2].ToString();
                         break;
                     case "gold":
                     case "xp":
                     case "custom":
-                        rewardDesc = r[1].ToString();
+                        rewardAmount = r[1].ToString();
                         break;
                     default: break;
                 }
 
-                var item = new ListViewItem(new string[] { rewardType, rewardDesc, rewardNum, rewardGrab });
+                var item = new ListViewItem(new string[] { rewardType, rewardAmount, rewardItem, rewardHidden });
                 lvRewards.Items.Add(item);
                 // Edit and remove stay disabled when the quest has no rewards.
                 btnEditReward.Enabled = true;

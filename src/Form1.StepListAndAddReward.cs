@@ -15,22 +15,22 @@ namespace FenleRex
             for (int t = 0; t < steps.Count; t++)
             {
                 dynamic step = steps[t];
-                string type = step[0].ToString();
-                string finalCount = (bool)step[1] ? "Yes" : "No";
-                string initCount = "N/A";
-                string currCount = "N/A";
-                string finish = "N/A";
+                string text = step[0].ToString();
+                string tracked = (bool)step[1] ? "Yes" : "No";
+                string variable = "N/A";
+                string max = "N/A";
+                string showPercentage = "N/A";
                 // Only counted steps read step[2] through step[4]; uncounted steps show N/A, so
                 // their later slots are never touched.
                 if ((bool)step[1])
                 {
                     // step[2] is both shown as a four-digit number and used as the index into
                     // DataManager.variables, so 7 shows as "0007: " followed by that variable.
-                    initCount = String.Format("{0:0000}: {1}", step[2], DataManager.variables[(int)step[2]]);
-                    currCount = step[3].ToString();
-                    finish = (bool)step[4] ? "Yes" : "No";
+                    variable = String.Format("{0:0000}: {1}", step[2], DataManager.variables[(int)step[2]]);
+                    max = step[3].ToString();
+                    showPercentage = (bool)step[4] ? "Yes" : "No";
                 }
-                ListViewItem newStepItem = new ListViewItem(new string[] { type, finalCount, initCount, currCount, finish });
+                ListViewItem newStepItem = new ListViewItem(new string[] { text, tracked, variable, max, showPercentage });
                 lvSteps.Items.Add(newStepItem);
                 // These buttons are enabled only once at least one step row exists; with no steps
                 // the loop body never runs.
