@@ -22,7 +22,7 @@ namespace FenleRex
             // Entry 0 of quests is not a user quest, so the editable count is Count - 1 and quest
             // i lives at quests[i + 1].
             int count = DataManager.quests.Count - 1;
-            ChangeValue changeValue = new ChangeValue(DataManager.quests.Count - 1);
+            ChangeValue changeValue = new ChangeValue(count);
             if (changeValue.ShowDialog() == DialogResult.OK)
             {
                 if (changeValue.NewSize() < count)

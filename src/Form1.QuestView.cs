@@ -22,7 +22,7 @@ namespace FenleRex
             tbQuestName.Text = q.name.ToString();
             tbQuestDescription.Text = q.desc.ToString();
             pictureBox1.BackgroundImage = DataManager.GetIcon((int)q.icon);
-            cbCat.SelectedIndex = int.Parse(q.cat.ToString());
+            cbCat.SelectedIndex = (int)q.cat;
 
             lvRewards.Items.Clear();
             dynamic rewardsList = q.rewards;
@@ -41,8 +41,7 @@ namespace FenleRex
                     case "item":
                     case "weapon":
                     case "armor":
-                        rewardItem = r[1].ToString();
-                        // Replaces the raw id set above; an id of 7 displays as "0007: " followed
+                        // An id of 7 displays as "0007: " followed
                         // by that entry's name.
                         rewardItem = string.Format("{0:0000}: {1}", r[1], DataManager.Data(rewardType)[(int)r[1]].name);
                         rewardAmount = r[2].ToString();

@@ -46,8 +46,7 @@ namespace FenleRex
         private void btnAddReward_Click(object sender, EventArgs e)
         {
             Reward newReward = new Reward(null);
-            DialogResult newRewardResult = newReward.ShowDialog();
-            if (newRewardResult == DialogResult.OK)
+            if (newReward.ShowDialog() == DialogResult.OK)
             {
                 DataManager.quests[questIndex + 1].rewards.Add(newReward.reward);
                 changesMade = true;
