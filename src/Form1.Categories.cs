@@ -19,7 +19,7 @@ namespace FenleRex
             RefreshQuest();
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btnCatRemove_Click(object sender, EventArgs e)
         {
             // The last category is never removed, so quests[0] always keeps at least one entry.
             if (DataManager.quests[0].Count == 1)

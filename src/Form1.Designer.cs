@@ -106,7 +106,7 @@ namespace FenleRex
             this.btnCatRemove.Name = "btnCatRemove";
             this.btnCatRemove.Size = new Size(66, 23);
             this.btnCatRemove.Text = "Remove";
-            this.btnCatRemove.Click += new EventHandler(this.button3_Click);
+            this.btnCatRemove.Click += new EventHandler(this.btnCatRemove_Click);
             this.gbInfo.Controls.Add(this.label1);
             this.gbInfo.Controls.Add(this.tbQuestName);
             this.gbInfo.Controls.Add(this.lblCat);
